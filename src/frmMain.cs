@@ -531,7 +531,7 @@ namespace AVM2_PC_EUI_Testplan_Converter
 
 
             // Get the rest of the file info from the path
-            string[] filePath = TPFilePath.Split('\\');
+            string[] filePath = TPFilePath.Split(Path.DirectorySeparatorChar);
 
             // The comparison is exact and case-sensitive. Any other path leaves VehicleMfr and
             // InjectorType unset, so the user has to fill them in before converting.
@@ -553,14 +553,14 @@ namespace AVM2_PC_EUI_Testplan_Converter
             else
             {
                 // Testplan is NOT loaded from the correctly supported directory structure
-                TPInfo.TPFileLoaded = TPFilePath.Substring(TPFilePath.LastIndexOf(@"\") + 1);
+                TPInfo.TPFileLoaded = TPFilePath.Substring(TPFilePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 TPInfo.TestPlan = TPInfo.TPFileLoaded + ".xml";
                 TPInfo.InjectorTstType = "1.000";
             }
 
             // This is the folder that holds the plan, which checkForInjFile searches for
             // "Injector.inf".
-            TPInfo.TPDir = TPFilePath.Substring(0, TPFilePath.LastIndexOf(@"\"));
+            TPInfo.TPDir = TPFilePath.Substring(0, TPFilePath.LastIndexOf(Path.DirectorySeparatorChar));
 
             // Tempdemand needs to be manually set
             // Uses most common setting for all EUI testplals
@@ -808,13 +808,13 @@ namespace AVM2_PC_EUI_Testplan_Converter
                 string defaultPath = @"C:\Torvomex\EUI\Testplans";
 
                 // Get the new testplan directory 
-                string strNewDir = defaultPath + @"\" +
-                    TPInfo.VehicleMfr + @"\" +
+                string strNewDir = defaultPath + Path.DirectorySeparatorChar +
+                    TPInfo.VehicleMfr + Path.DirectorySeparatorChar +
                     TPInfo.InjectorType;
                 TPInfo.NewDirectory = strNewDir;
 
                 // Get the new testplan filename and path to save it
-                string strNewFilepath = strNewDir + @"\" + TPInfo.TestPlan;
+                string strNewFilepath = strNewDir + Path.DirectorySeparatorChar + TPInfo.TestPlan;
                 TPInfo.NewFilepath = strNewFilepath;
             }
 
@@ -1321,7 +1321,7 @@ namespace AVM2_PC_EUI_Testplan_Converter
             string strTPDir = TPInfo.TPDir;
 
 
-            string strInjFilePath = strTPDir + "\\Injector.inf";
+            string strInjFilePath = strTPDir + Path.DirectorySeparatorChar + "Injector.inf";
 
             if (System.IO.File.Exists(strInjFilePath))
             {
@@ -1329,7 +1329,7 @@ namespace AVM2_PC_EUI_Testplan_Converter
                 InjInfo.FilePath = strInjFilePath;
                 // The output path is fixed when the box is ticked, using NewDirectory as it stands
                 // at that moment.
-                InjInfo.NewFilePath = TPInfo.NewDirectory + "\\Injector.inf.xml";
+                InjInfo.NewFilePath = TPInfo.NewDirectory + Path.DirectorySeparatorChar + "Injector.inf.xml";
             }
             else
             {
