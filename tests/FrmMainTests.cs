@@ -15,6 +15,7 @@ using Xunit;
 public class FrmMainTests : IDisposable
 {
     const string PlanPath = "/AVM2/EUI/Testplans/ACME/EUI-7/plan.tpn";
+    const string InjectorData = "AMP1.amp\t12\t0.3\t4\t1\t3000\t0.5\t1.5\t50\t1\t0.2\t7.5";
     readonly string oldDir = Environment.CurrentDirectory;
     readonly string tmp = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
     readonly frmMain main = new frmMain();
@@ -169,13 +170,11 @@ public class FrmMainTests : IDisposable
         Assert.Equal("20", at("TestSteps/TStep[4]/ParameterMax"));
     }
 
-    /// <summary>Writes a plan and its injector file into the temp folder, loads the plan and names it.</summary>
+    /// <summary>Writes the injector file into the temp folder, loads a plan kept there and names it.</summary>
     void LoadPlanBeside(string injector)
     {
-        string plan = Path.Combine(tmp, "plan.tpn");
-        File.WriteAllText(plan, Plan());
         File.WriteAllText(Path.Combine(tmp, "Injector.inf"), injector);
-        Load(Plan(), plan);
+        Load(Plan(), Path.Combine(tmp, "plan.tpn"));
         Info.VehicleMfr = "ACME";
         Info.InjectorType = "EUI-7";
         main.refreshGenInfo();
@@ -194,7 +193,7 @@ public class FrmMainTests : IDisposable
     [Fact]
     public void InjectorFileBesideThePlanIsConverted()
     {
-        LoadPlanBeside(Lines("1.01\tAVM2 EUI Injector Info File", "x", "AMP1.amp\t12\t0.3\t4\t1\t3000\t0.5\t1.5\t50\t1\t0.2\t7.5"));
+        LoadPlanBeside(Lines("1.01\tAVM2 EUI Injector Info File", "x", InjectorData));
         // As buttonF3_Click does: the plan first, which makes the folder, then the injector file.
         Assert.Equal(0, Call(main, "createTestPlanXML"));
         Assert.Equal(0, ParseInjector());
@@ -211,14 +210,13 @@ public class FrmMainTests : IDisposable
     [Fact]
     public void InjectorFileVersionAndSignatureRules()
     {
-        const string data = "AMP1.amp\t12\t0.3\t4\t1\t3000\t0.5\t1.5\t50\t1\t0.2\t7.5";
-        LoadPlanBeside(Lines("0.9\tAVM2 EUI Injector Info File", "x", data));
+        LoadPlanBeside(Lines("0.9\tAVM2 EUI Injector Info File", "x", InjectorData));
         Assert.Equal(1, ParseInjector());
 
-        File.WriteAllText(Path.Combine(tmp, "Injector.inf"), Lines("1.01\tOther File", "x", data));
+        File.WriteAllText(Path.Combine(tmp, "Injector.inf"), Lines("1.01\tOther File", "x", InjectorData));
         Assert.Equal(1, ParseInjector());
 
-        File.WriteAllText(Path.Combine(tmp, "Injector.inf"), Lines("1.00\tAVM2 EUI Injector Info File", "x", data));
+        File.WriteAllText(Path.Combine(tmp, "Injector.inf"), Lines("1.00\tAVM2 EUI Injector Info File", "x", InjectorData));
         Assert.Equal(0, ParseInjector());
         Assert.Equal("0.000", Get<InjectorInfo>(main, "InjInfo").PlungerD);
     }
