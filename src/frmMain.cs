@@ -535,20 +535,18 @@ namespace AVM2_PC_EUI_Testplan_Converter
 
             // The comparison is exact and case-sensitive. Any other path leaves VehicleMfr and
             // InjectorType unset, so the user has to fill them in before converting.
-            if (filePath[1] == "AVM2" &&
+            if (filePath.Length >= 7 &&
+                filePath[1] == "AVM2" &&
                 filePath[2] == "EUI" &&
                 filePath[3] == "Testplans")
             {
 
-                if (filePath.Length >= 6)
-                {
-                    TPInfo.VehicleMfr = filePath[4];
-                    TPInfo.InjectorType = filePath[5];
-                    TPInfo.InjectorTstType = "1.000";
-                    // The file name keeps its extension, so "plan.tpn" becomes "plan.tpn.xml".
-                    TPInfo.TestPlan = filePath[6] + ".xml";
-                    TPInfo.TPFileLoaded = filePath[6];
-                }
+                TPInfo.VehicleMfr = filePath[4];
+                TPInfo.InjectorType = filePath[5];
+                TPInfo.InjectorTstType = "1.000";
+                // The file name keeps its extension, so "plan.tpn" becomes "plan.tpn.xml".
+                TPInfo.TestPlan = filePath[6] + ".xml";
+                TPInfo.TPFileLoaded = filePath[6];
             }
             else
             {

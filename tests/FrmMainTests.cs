@@ -128,6 +128,17 @@ public class FrmMainTests : IDisposable
     }
 
     [Fact]
+    public void LoadOfPlanInManufacturerFolderAsksForManufacturerAndType()
+    {
+        Assert.Equal(0, Load(Plan(), "/AVM2/EUI/Testplans/ACME/plan.tpn"));
+
+        Assert.Equal("plan.tpn", Info.TPFileLoaded);
+        Assert.Equal("plan.tpn.xml", Info.TestPlan);
+        Assert.Null(Info.VehicleMfr);
+        Assert.Null(Info.InjectorType);
+    }
+
+    [Fact]
     public void EditGeneralInfoSavesIntoPlanAndRefreshesMain()
     {
         Load(Plan(), "/plans/other.tpn");
