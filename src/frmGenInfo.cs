@@ -8,6 +8,7 @@ namespace AVM2_PC_EUI_Testplan_Converter
     {
         TestPlanInfo TPInfo;
         readonly frmMain calledFromFrm;
+        string strTempDemandType;
 
         public frmGenInfo(TestPlanInfo TestPlan, frmMain mainFrm)
         {
@@ -27,27 +28,28 @@ namespace AVM2_PC_EUI_Testplan_Converter
             txtInjTyp.Text = TPInfo.InjectorType;
             txtTstCmt.Text = TPInfo.TestComment;
             txtTmpDmd.Text = TPInfo.TempDemand;
-            // Setting Checked raises CheckedChanged, so TempDemandType is written during load,
-            // even if the dialog is then cancelled.
+            // Setting Checked raises CheckedChanged, so the unit shown is noted during load and
+            // goes into TempDemandType only when the entries are saved.
             if (TPInfo.TemperatureUnits == "2") { radioBDegF.Checked = true; } else { radioBDegC.Checked = true; }
 
         }
 
         private void buttonF1_Click(object sender, EventArgs e)
         {
+            // The fields are checked before they are copied into TPInfo, so a rejected save
+            // leaves TPInfo as it was. Text of only spaces counts as empty.
+            if (new[] { "", null }.Contains(txtMfr.Text.Trim()) || new[] { "", null }.Contains(txtInjTyp.Text.Trim()))
+            {
+                MessageBox.Show("Please ensure the entries for \"Manufacturer\" and \"Injector Type\" are completed", "Information Missing", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
             // Save vehicle info
             TPInfo.VehicleMfr = txtMfr.Text;
             TPInfo.InjectorType = txtInjTyp.Text;
             TPInfo.TestComment = txtTstCmt.Text;
             TPInfo.TempDemand = txtTmpDmd.Text;
-
-            // The fields are copied into TPInfo before this check, so a rejected save still leaves
-            // the edits in TPInfo. Text of only spaces passes.
-            if (new[] { "", null }.Contains(TPInfo.VehicleMfr) || new[] { "", null }.Contains(TPInfo.InjectorType))
-            {
-                MessageBox.Show("Please ensure the entries for \"Manufacturer\" and \"Injector Type\" are completed", "Information Missing", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
+            TPInfo.TempDemandType = strTempDemandType;
 
             // Call method to refresh frmMain data
             calledFromFrm.refreshGenInfo();
@@ -92,12 +94,12 @@ namespace AVM2_PC_EUI_Testplan_Converter
         /// </summary>
         private void radioBDegC_CheckedChanged(object sender, EventArgs e)
         {
-            TPInfo.TempDemandType = "1";
+            strTempDemandType = "1";
         }
 
         private void radioBDegF_CheckedChanged(object sender, EventArgs e)
         {
-            TPInfo.TempDemandType = "2";
+            strTempDemandType = "2";
         }
     }
 }

@@ -143,15 +143,25 @@ public class FrmMainTests : IDisposable
     {
         Load(Plan(), "/plans/other.tpn");
         Assert.Null(Info.NewFilepath);
+        // F12 leaves the plan as it was, even after the unit was changed.
+        frmGenInfo cancelled = new frmGenInfo(Info, main);
+        Call(cancelled, "frmGenInfo_Load", cancelled, EventArgs.Empty);
+        Get<RadioButton>(cancelled, "radioBDegF").Checked = true;
+        Call(cancelled, "buttonF12_Click", cancelled, EventArgs.Empty);
+        Assert.Equal("1", Info.TempDemandType);
+
         frmGenInfo edit = new frmGenInfo(Info, main);
         Call(edit, "frmGenInfo_Load", edit, EventArgs.Empty);
         Get<TextBox>(edit, "txtMfr").Text = "BOSCH";
         Get<TextBox>(edit, "txtInjTyp").Text = "UI-1";
         Get<TextBox>(edit, "txtTstCmt").Text = "Edited";
+        Get<TextBox>(edit, "txtTmpDmd").Text = "212";
+        Get<RadioButton>(edit, "radioBDegF").Checked = true;
 
         Call(edit, "buttonF1_Click", edit, EventArgs.Empty);
 
         Assert.Equal("Edited", Info.TestComment);
+        Assert.Equal(100, double.Parse(Info.TempDemand), 6);
         string dir = Path.Combine(Path.Combine(@"C:\Torvomex\EUI\Testplans", "BOSCH"), "UI-1");
         Assert.Equal(dir, Info.NewDirectory);
         Assert.Equal(Path.Combine(dir, "other.tpn.xml"), Info.NewFilepath);
