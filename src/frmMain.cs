@@ -949,8 +949,12 @@ namespace AVM2_PC_EUI_Testplan_Converter
                     // unticked, that step is skipped.
                     if (File.Exists(InjInfo.FilePath))
                     {
-                        Stream InjInfoFile = File.OpenRead(InjInfo.FilePath);
-                        int parseInjFileReturn = parseInjectorInfo(InjInfoFile, InjInfo.FilePath);
+                        int parseInjFileReturn;
+                        // The file is closed even when parsing throws
+                        using (Stream InjInfoFile = File.OpenRead(InjInfo.FilePath))
+                        {
+                            parseInjFileReturn = parseInjectorInfo(InjInfoFile, InjInfo.FilePath);
+                        }
 
                         if (parseInjFileReturn != 0)
                         {
