@@ -1264,6 +1264,9 @@ namespace AVM2_PC_EUI_Testplan_Converter
         private int createInjInfoXML()
         // Create the converted injector type file
         {
+            // The output path is built here, from NewDirectory as it stands when converting
+            InjInfo.NewFilePath = TPInfo.NewDirectory + Path.DirectorySeparatorChar + "Injector.inf.xml";
+
             // Write the new injector info File
             XmlTextWriter xmlTW = new XmlTextWriter(InjInfo.NewFilePath, null);
             xmlTW.Formatting = Formatting.Indented;
@@ -1329,9 +1332,6 @@ namespace AVM2_PC_EUI_Testplan_Converter
             {
                 InjInfo = new InjectorInfo();
                 InjInfo.FilePath = strInjFilePath;
-                // The output path is fixed when the box is ticked, using NewDirectory as it stands
-                // at that moment.
-                InjInfo.NewFilePath = TPInfo.NewDirectory + Path.DirectorySeparatorChar + "Injector.inf.xml";
             }
             else
             {

@@ -191,15 +191,15 @@ public class FrmMainTests : IDisposable
         Assert.Equal("20", at("TestSteps/TStep[4]/ParameterMax"));
     }
 
-    /// <summary>Writes the injector file into the temp folder, loads a plan kept there and names it.</summary>
+    /// <summary>Writes the injector file into the temp folder, loads a plan kept there, ticks the box and then names the plan.</summary>
     void LoadPlanBeside(string injector)
     {
         File.WriteAllText(Path.Combine(tmp, "Injector.inf"), injector);
         Load(Plan(), Path.Combine(tmp, "plan.tpn"));
+        Call(main, "checkForInjFile");
         Info.VehicleMfr = "ACME";
         Info.InjectorType = "EUI-7";
         main.refreshGenInfo();
-        Call(main, "checkForInjFile");
     }
 
     int ParseInjector()
