@@ -414,8 +414,8 @@ namespace AVM2_PC_EUI_Testplan_Converter
                             // are never mixed into this one.
                             TPInfo = new TestPlanInfo();
                             listTestSteps = new List<TestStep>();
-                            // The next open dialog starts from the plan just chosen.
-                            strStartingDirectory = strTPFilePath;
+                            // The next open dialog starts in the folder of the plan just chosen.
+                            strStartingDirectory = Path.GetDirectoryName(strTPFilePath);
                             int iParseTPFileReturn = parseTPFile(TPFile, strTPFilePath);
 
                             if (iParseTPFileReturn == 1)
