@@ -49,9 +49,9 @@ namespace AVM2_PC_EUI_Testplan_Converter
                 return value;
         }
 
-        /// <summary>   Convert a degrees farenheit to task/celsius.   </summary>
+        /// <summary>   Convert a degrees farenheit to degrees celsius.   </summary>
         /// <param name="value">    The input value.    </param>
-        /// <returns>   Value in task/degrees celsius   </returns>
+        /// <returns>   Value in degrees celsius   </returns>
         public static string farenheitToDegrees(string value)
         {
             if (value != null && value != "")
