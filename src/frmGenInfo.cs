@@ -20,7 +20,7 @@ namespace AVM2_PC_EUI_Testplan_Converter
         private void frmGenInfo_Load(object sender, EventArgs e)
         {
             // Set heading with version info
-            this.Text = ProductName.ToString();
+            this.Text = ProductName;
             // This appends to the designer text "Version: " rather than replacing it.
             lblVersion.Text += VersionInfo.ApplicationVersionString;
             lblFile.Text = TPInfo.TestPlan;

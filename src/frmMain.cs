@@ -1172,7 +1172,7 @@ namespace AVM2_PC_EUI_Testplan_Converter
 
         private void frmMain_Load(object sender, System.EventArgs e)
         {
-            this.Text = this.ProductName.ToString();
+            this.Text = this.ProductName;
             lblVersion.Text = lblVersion.Text + VersionInfo.ApplicationVersionString;
             this.checkBoxInjInfo.Checked = false;
             // The checkbox is disabled until a plan loads, because finding "Injector.inf" depends
